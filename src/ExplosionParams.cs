@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ExplosionParams {
+
+
+    public float force;
+
+    public float radius;
+
+
+}
