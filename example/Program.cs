@@ -52,7 +52,6 @@ public static class Program
 	static void Print(float time, string what) => System.Console.WriteLine($"{time,5:0.00} s: {what}");
 }
 
-
 public static class Scenes
 {
 	public static void Register() => Engine.scenes = new System.Action[] { Story, Level };
